@@ -110,7 +110,7 @@ public class JobTests {
 		Fight(1, 1);
 		Go("wait 2.5");
 		var enemy = Enemies().Single();
-		Assert.Contains("created Hit", Go("click Punch", "wait 1"));
+		Assert.Contains("Player plays Punch\nsound HitSound\ncreated Hit", Go("click Punch", "wait 1"));
 		Go("click Kick", "wait 1", "click Kick2", "wait 1", "click Punch", "wait 1");
 		Assert.Equal(0, enemy.Health);
 		Assert.Equal(0, GamePlay.instence.TempKills);

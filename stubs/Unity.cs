@@ -328,10 +328,10 @@ namespace UnityEngine {
 		static void Contacts() {
 			var cs = All<Collider>().Where(c => c.gameObject.activeInHierarchy).ToList();
 			var now = new HashSet<(Collider, Collider)>();
-			foreach (var a in cs)
-				foreach (var b in cs.SkipWhile(c => c != a).Skip(1))
-					if ((a.isTrigger || b.isTrigger) && a.Touches(b.bounds.center, b.radius))
-						now.Add((a, b));
+			for (int i = 0; i < cs.Count; i++)
+				for (int j = i + 1; j < cs.Count; j++)
+					if ((cs[i].isTrigger || cs[j].isTrigger) && cs[i].Touches(cs[j].bounds.center, cs[j].radius))
+						now.Add((cs[i], cs[j]));
 			foreach (var (a, b) in now.Except(touching).ToList())
 				if (a && b) {
 					a.gameObject.SendMessage("OnTriggerEnter", b);

@@ -35,7 +35,7 @@ public class Player : MonoBehaviour {
 		
 		// Random.Range with ints excludes the upper bound, so the length of attacks limits which
 		// of Kick1 to Kick4 can play. With a length above 4, some picks play nothing.
-		switch(Random.Range(0,Mathf.RoundToInt(attacks.Length))){
+		switch(Random.Range(0,attacks.Length)){
 			
 		case 0:
 			PlayerAnim.CrossFade("Kick1");

@@ -5,10 +5,10 @@ using UnityEngine;
 using Xunit;
 
 // One class, so the tests run one after another: the engine is static.
-public class JobTests {
+public class GameTests {
 	StringWriter output = new StringWriter();
 
-	public JobTests() {
+	public GameTests() {
 		Console.SetOut(output);
 		PlayerPrefs.DeleteAll();
 		Boot();
